@@ -26,7 +26,7 @@ namespace prcManager
     /// </summary>
     public class SerialComms
     {
-        private ConfigData cd = new ConfigData();
+        private ConfigData cd;
         private DataManager dm;
         private String portName = "";
         private SerialPort port;
