@@ -170,9 +170,8 @@ namespace prcManager
             int id, value = 0;
             if (parts.Length != 2 || Int32.TryParse(parts[0], out id) == false || (id > 5 && Int32.TryParse(parts[1], out value) == false))
                 return;
-            // The PRC's report answers an item that was sent.
-            if (id >= 1 && id <= 99)
-                cd.ResetTransmission(id);
+            // The PRC's report answers an item that was sent (ResetTransmission ignores ids past 99).
+            cd.ResetTransmission(id);
 
             switch (id)
             {
