@@ -21,7 +21,7 @@ namespace prcManager
         /// Numeric IDs start at 10 and map to index cfgId - 10. For example, ID 10 uses index 0 and
         /// ID 51 uses index 41.
         /// </summary>
-        int[] cfgSettingsValues = new int[89];
+        int[] cfgSettingsValues = new int[90];
 
         // Static values used for labels and list boxes in the main form and the dialog windows
         // NB: Corresponding changes of the labels in MainWindow.xaml are NOT automatically made when the following values are updated !!!

@@ -55,6 +55,8 @@ namespace prcManager.Tests
             Assert.Equal(0, cd.GetCfgSettingsValue(9));
             Assert.Equal(0, cd.GetCfgSettingsValueForSendingToPrc(100));
             Assert.False(cd.AnyChangedItem());
+            cd.SetCfgSettingsValue(99, 7, true);        // the highest id in range
+            Assert.Equal(7, cd.GetCfgSettingsValueForSendingToPrc(99));
         }
     }
 }
