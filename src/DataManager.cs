@@ -3166,9 +3166,9 @@ namespace prcManager
         /// </summary>
         public void ConnectionStatusChanged()
         {
-            // Call edit mode is cleared after a status change, then every binding is refreshed
-            // because almost all texts depend on CommState.
-            if (this.sc.CommState != SerialDataState.NotConnected || this.sc.CommState != SerialDataState.TimeOut)
+            // Call edit mode is cleared when the link is lost (not connected or timed out), then
+            // every binding is refreshed because almost all texts depend on CommState.
+            if (this.sc.CommState == SerialDataState.NotConnected || this.sc.CommState == SerialDataState.TimeOut)
             {
                 this.ResetAllCallEditing();
             }

@@ -45,13 +45,15 @@ namespace prcManager.Tests
         [Fact]
         public void ShowsThePrcsValuesWritesChangesAndTimesOut()
         {
-            PrcStandIn prc = new PrcStandIn();
-            prc.Start(Path.Combine(folder, "prc"));
             dm.SelectedSerialPort = Path.Combine(folder, "pc");
             dm.BtnComConnect.Execute(null);
             Assert.False(dm.BtnComConnect.CanExecute(null));
+            dm.BtnCall2.Execute(null);                  // a call edit begun while the link waits for data
+            PrcStandIn prc = new PrcStandIn();
+            prc.Start(Path.Combine(folder, "prc"));
 
             WaitFor(() => dm.sc.CommState == SerialDataState.ReceivingData && dm.RptVoltageText != "?" && dm.Call5 == "PI2ABC");
+            Assert.Equal("Save", dm.Call2ButtonText);   // kept when data starts to arrive
             WaitFor(() => dm.Cfg12CallToneIndex == 0 && dm.CfgItemsEnabled);
             Assert.Equal("PA3XYZ", dm.Call1);
             Assert.Equal(12.5.ToString("N1") + " V", dm.RptVoltageText);
@@ -69,6 +71,7 @@ namespace prcManager.Tests
             WaitFor(() => dm.sc.CommState == SerialDataState.TimeOut);
             Assert.Equal("?", dm.RptVoltageText);
             Assert.False(dm.CfgItemsEnabled);
+            Assert.Equal("Edit", dm.Call2ButtonText);   // dropped when the link times out
 
             dm.Cfg13CallIntervalIndex = 9;              // left pending while the PRC is silent
             dm.BtnComDisconnect.Execute(null);
