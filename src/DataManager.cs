@@ -3252,7 +3252,6 @@ namespace prcManager
                                 if (action > 0 && action < 6)
                                 {
                                     var allChars = partValue.ToCharArray();
-                                    text = new StringBuilder("");
                                     // At most the first 15 characters are considered. Dropped
                                     // characters still count toward the 15.
                                     for (int i = 0; i < Math.Min(allChars.Length, 15); i++)
@@ -3729,7 +3728,7 @@ namespace prcManager
                 // e.g. raw 123 gives "12.3 V". The "N1" format follows the current culture, so the
                 // separator may be a comma.
                 if (this.sc.CommState == SerialDataState.ReceivingData)
-                    return (((double)this.rptVoltageRawValue / 10.0).ToString("N1") + " V");
+                    return ((this.rptVoltageRawValue / 10.0).ToString("N1") + " V");
                 else
                     return this.commErrorText;
             }
@@ -3760,7 +3759,7 @@ namespace prcManager
             {
                 // The formatting follows the current culture, like RptVoltageText.
                 if (this.sc.CommState == SerialDataState.ReceivingData)
-                    return (((double)this.rptFirmwareVersionValue / 10.0).ToString("N1"));
+                    return ((this.rptFirmwareVersionValue / 10.0).ToString("N1"));
                 else
                     return this.commErrorText;
             }
