@@ -3736,7 +3736,7 @@ namespace prcManager
 
         #endregion
 
-        #region "Firmware version2 from repeater"
+        #region "Firmware version from repeater"
 
         private int rptFirmwareVersionValue = 0;
         /// <summary>
